@@ -185,8 +185,7 @@ public class Testes : IClassFixture<Banco>
     {
         confere(_graficosBO.selectEvolucaoManejo(11, null, Estado), "area_desmatada", "60,240,540");
         confere(_graficosBO.selectEvolucaoManejoPecuaria(1100001, null, Municipio), "producao", "1000,2000,3000");
-        var semCafe = _graficosBO.selectEvolucaoManejoAgricultura(11, null, "Cafe", Estado);
-        confere(semCafe, "area_plantada", ",,");
+        confere(_graficosBO.selectEvolucaoManejoAgricultura(11, null, "Cafe", Estado), "area_plantada", ",,");
         confere(_graficosBO.selectAgriculturaArea(null, "Micro A", Microrregiao, "Soja"), "area_plantada", "3,6,9");
         confere(_graficosBO.selectAgriculturaProducao(11, null, Estado, null), "producao", "80,160,240");
     }
