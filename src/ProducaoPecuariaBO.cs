@@ -20,15 +20,11 @@ namespace BO
             _producaoPecuariaDAO = new ProducaoPecuariaDAO(ref persistencia);
         }
 
-        /// <summary>
-        /// The parameters are named periodoManejo, but they are passed on as the livestock period
-        /// bounds.
-        /// </summary>
         public DataTable selectProducaoPecuaria(int[] arrGeocodigoLocal, String[] arrNomeLocal,
-            Util.EscalaLocal escalaAgrupamento, int periodoManejoInicio, int periodoManejoFim, Boolean sumarizarPorLocal)
+            Util.EscalaLocal escalaAgrupamento, int periodoInicio, int periodoFim, Boolean sumarizarPorLocal)
         {
             return _producaoPecuariaDAO.selectProducaoPecuaria(arrGeocodigoLocal, arrNomeLocal,
-                escalaAgrupamento, periodoManejoInicio, periodoManejoFim, sumarizarPorLocal);
+                escalaAgrupamento, periodoInicio, periodoFim, sumarizarPorLocal);
         }
     }
 }
