@@ -25,13 +25,13 @@ namespace BO
         /// signature, because same-typed arguments swapped by mistake still compile.
         /// </summary>
         public DataTable selectEstacao(int[] arrGeocodigoLocal, String[] arrNomeLocal,
-            Util.EscalaLocal escalaAgrupamento, int periodoManejoInicio, int periodoManejoFim, Util.Amostragem amostragemTemp,
+            Util.EscalaLocal escalaAgrupamento, int periodoInicio, int periodoFim, Util.Amostragem amostragemTemp,
             Util.Amostragem amostragemPrec, Util.Amostragem amostragemEtp, Util.Amostragem amostragemArm, Util.Amostragem amostragemEtr,
             Util.Amostragem amostragemAlt, Util.Amostragem amostragemDef, Util.Amostragem amostragemExc, String filtroTemp,
             String filtroPrec, String filtroEtp, String filtroArm, string filtroEtr, string filtroAlt, string filtroDef, String filtroExc)
         {
             return _estacaoDAO.selectEstacao(arrGeocodigoLocal, arrNomeLocal,
-                escalaAgrupamento, periodoManejoInicio, periodoManejoFim, amostragemTemp,
+                escalaAgrupamento, periodoInicio, periodoFim, amostragemTemp,
                 amostragemPrec, amostragemEtp, amostragemArm, amostragemEtr,
                 amostragemAlt, amostragemDef, amostragemExc, filtroTemp,
                 filtroPrec, filtroEtp, filtroArm, filtroEtr, filtroAlt, filtroDef, filtroExc);

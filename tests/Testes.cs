@@ -161,7 +161,7 @@ public class Testes : IClassFixture<Banco>
     [Fact]
     public void buscaDeEstacoes()
     {
-        confere(chamar(new EstacaoBO(ref _persistencia), "selectEstacao", ("periodoManejoInicio", 1), ("periodoManejoFim", 3),
+        confere(chamar(new EstacaoBO(ref _persistencia), "selectEstacao", ("periodoInicio", 1), ("periodoFim", 3),
             ("amostragemTemp", Maximo), ("filtroTemp", ">= 25"), ("amostragemPrec", Soma), ("filtroPrec", "< 1500")), "nome_estacao", "Estacao Gama");
     }
 
