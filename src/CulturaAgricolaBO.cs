@@ -30,9 +30,9 @@ namespace BO
         /// given.
         /// </summary>
         public DataTable selectCulturaAgricola(Guid?[] arrIdCultura, Util.TipoCultura[] arrTipoCultura,
-            int? arrGeocodigoLocal, String arrNomeLocal, Util.EscalaLocal escalaAgrupamento)
+            int? geocodigoLocal, String nomeLocal, Util.EscalaLocal escalaAgrupamento)
         {
-            return _culturaAgricolaDAO.selectCulturaAgricola(arrIdCultura, arrTipoCultura, arrGeocodigoLocal, arrNomeLocal, escalaAgrupamento);
+            return _culturaAgricolaDAO.selectCulturaAgricola(arrIdCultura, arrTipoCultura, geocodigoLocal, nomeLocal, escalaAgrupamento);
         }
     }
 }
