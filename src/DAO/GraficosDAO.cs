@@ -41,7 +41,7 @@ public class GraficosDAO
             + Consulta.anual("t.ano", tabela, colunas, local + culturaPorNome(consulta, nomeCulturaAgricola)) + ") o ON m.ano = o.ano ORDER BY 1");
     }
 
-    DataView selectEstacao(int? geocodigoLocal, String nomeLocal, EscalaLocal escalaAgrupamento, String nomeEstacao, String colunas)
+    DataView selectClimaEstacao(int? geocodigoLocal, String nomeLocal, EscalaLocal escalaAgrupamento, String nomeEstacao, String colunas)
     {
         var consulta = new Consulta(_persistencia);
         return consulta.executar("SELECT " + colunas + " FROM clima c JOIN estacao e USING (id_estacao)"
@@ -76,20 +76,20 @@ public class GraficosDAO
     }
 
     public DataView selectFatoresMeteorologicos(int? geocodigoLocal, String nomeLocal, EscalaLocal escalaAgrupamento, String nomeEstacao)
-        => selectEstacao(geocodigoLocal, nomeLocal, escalaAgrupamento, nomeEstacao, "c.mes, c.temperatura, c.precipitacao");
+        => selectClimaEstacao(geocodigoLocal, nomeLocal, escalaAgrupamento, nomeEstacao, "c.mes, c.temperatura, c.precipitacao");
 
     public DataView selectBalancoHidricoExtratoSimples(int? geocodigoLocal, String nomeLocal, EscalaLocal escalaAgrupamento, String nomeEstacao)
-        => selectEstacao(geocodigoLocal, nomeLocal, escalaAgrupamento, nomeEstacao, "c.mes, -c.def AS def, c.exc");
+        => selectClimaEstacao(geocodigoLocal, nomeLocal, escalaAgrupamento, nomeEstacao, "c.mes, -c.def AS def, c.exc");
 
     public DataView selectBalancoHidricoExtratoCompleto(int? geocodigoLocal, String nomeLocal, EscalaLocal escalaAgrupamento, String nomeEstacao)
-        => selectEstacao(geocodigoLocal, nomeLocal, escalaAgrupamento, nomeEstacao, "c.mes, -c.def AS def, c.exc,"
+        => selectClimaEstacao(geocodigoLocal, nomeLocal, escalaAgrupamento, nomeEstacao, "c.mes, -c.def AS def, c.exc,"
         + " CASE WHEN c.alt < 0 THEN c.alt ELSE 0 END AS retirada, CASE WHEN c.alt > 0 THEN c.alt ELSE 0 END AS reposicao");
 
     public DataView selectBalancoHidricoArmazenamento(int? geocodigoLocal, String nomeLocal, EscalaLocal escalaAgrupamento, String nomeEstacao)
-        => selectEstacao(geocodigoLocal, nomeLocal, escalaAgrupamento, nomeEstacao, "c.mes, c.arm");
+        => selectClimaEstacao(geocodigoLocal, nomeLocal, escalaAgrupamento, nomeEstacao, "c.mes, c.arm");
 
     public DataView selectBalancoHidricoEntradasSaidas(int? geocodigoLocal, String nomeLocal, EscalaLocal escalaAgrupamento, String nomeEstacao)
-        => selectEstacao(geocodigoLocal, nomeLocal, escalaAgrupamento, nomeEstacao, "c.mes, c.precipitacao, c.etp, c.etr");
+        => selectClimaEstacao(geocodigoLocal, nomeLocal, escalaAgrupamento, nomeEstacao, "c.mes, c.precipitacao, c.etp, c.etr");
 
     public DataTable selectIVSRelatorio(int? geocodigoLocal, String nomeLocal, EscalaLocal escalaAgrupamento)
         => selectAnual(geocodigoLocal, nomeLocal, escalaAgrupamento, null, "indice_vulnerabilidade_social", "ivs", "ivs_trabalho_renda", "ivs_capital_humano", "ivs_infraestrutura_urbana");
