@@ -10,7 +10,7 @@ using static Utilitarios.Util;
 namespace DAO;
 
 /// <summary>
-/// One query and its values; builds the pieces that the DAOs share. Aliases: l local, c crop, t figures.
+/// One query and its values; builds the pieces that the DAOs share. Aliases: l local, c crop or clima, t figures.
 /// </summary>
 class Consulta
 {
